@@ -75,6 +75,8 @@ using System.Collections;
                 // Time.time is scaled by timeScale, so pausing stops the clock and a speed of .65
                 // stretches a 60-second match to about 92 real seconds.
                 tiempo = Time.time - tiempozero;
+                // The score shows the player's side first.
+                marca.text = Balon.m2 + " - " + Balon.m1;
                 // Full time is when the rounded elapsed time reaches length plus one, e.g. 61 for
                 // a 60-second match, so the display can show 0 first.
                 if (Mathf.RoundToInt(tiempo) == (Global.opciones[2]+1) &&  Application.loadedLevel != 9){
