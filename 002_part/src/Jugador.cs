@@ -138,15 +138,14 @@ using UnityEngine;
 	}
 	
 	public virtual bool Acorralado (  ){
-	// Because of the grouping, being near enemigoB counts anywhere on the field. Only enemigoA
-	// requires |z| above 18.
-	return ( ( transform.position.z>18 || transform.position.z<-18 ) && Vector3.Distance( transform.position, enemigoA.position ) < distancia_seg ) || Vector3.Distance( transform.position, enemigoB.position ) < distancia_seg; 
+	// Cornered: near a touch line (|z| above 18) with either rival within distancia_seg.
+	return ( transform.position.z>18 || transform.position.z<-18 ) && ( Vector3.Distance( transform.position, enemigoA.position ) < distancia_seg || Vector3.Distance( transform.position, enemigoB.position ) < distancia_seg ); 
 	}
 	
 	public virtual bool YoPresiono (  ){
-	// This player presses when the teammate is at least as close to the ball, or when its own
+	// This player presses when it is at least as close to the ball as the teammate, or when its own
 	// keeper is within 7.
-	return ( Vector3.Distance( transform.position, balon.transform.position ) >= Vector3.Distance( amigo.position, balon.transform.position ) || Vector3.Distance( portero1.position, transform.position ) <= 7 ); }
+	return ( Vector3.Distance( transform.position, balon.transform.position ) <= Vector3.Distance( amigo.position, balon.transform.position ) || Vector3.Distance( portero1.position, transform.position ) <= 7 ); }
 	
 	public virtual void  Presion (  ){
 	
