@@ -21,22 +21,21 @@ public static class Program
         PartidoManager manager = (PartidoManager)GameObject.Find("Partido").GetComponent(typeof(PartidoManager));
         Control control = (Control)GameObject.Find("controlador").GetComponent(typeof(Control));
         Cam cam = (Cam)GameObject.Find("MainCamera").GetComponent(typeof(Cam));
-        float segundo = 0;
-        string resultado = "";
-        while (Application.requestedLevel == null)
+        string linea = "";
+        while (true)
         {
             Input.touches = PartidoManager.pitido ? Toque(control) : new Touch[0];
             bool intro = cam.inicio;
             Motor.Paso();
+            if (Application.requestedLevel != null) break;
             if (intro && !cam.inicio)
                 Console.WriteLine("Kickoff at t=" + Time.time.ToString("F2") + ", game speed " + Time.timeScale);
             Anuncio(ref anuncio);
-            resultado = manager.marca.text;
-            if (Time.time < segundo) continue;
-            Console.WriteLine(manager.test.text + "   score " + resultado);
-            segundo = Time.time + 1;
+            if (linea == manager.test.text + "   score " + manager.marca.text) continue;
+            linea = manager.test.text + "   score " + manager.marca.text;
+            Console.WriteLine(linea);
         }
-        Console.WriteLine("Full time " + resultado + "; league points " + string.Join(" ", Global.puntos) +
+        Console.WriteLine("Full time " + manager.marca.text + "; league points " + string.Join(" ", Global.puntos) +
             "; next match " + Global.partido_liga + "; asks for \"" + Application.requestedLevel + "\"");
     }
 
