@@ -28,7 +28,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -41,8 +40,6 @@ namespace UnityEngine
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
-
-        public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
     }
 
     /// <summary>
@@ -158,7 +155,7 @@ namespace UnityEngine
         static System.Random fuente = new System.Random();
 
         /// <summary>Whole numbers from min up to but not including max.</summary>
-        public static int Range(int min, int max) { return max > min ? fuente.Next(min, max) : min; }
+        public static int Range(int min, int max) { return fuente.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)fuente.NextDouble() * (max - min); }
     }
