@@ -31,9 +31,9 @@ public static class Program
             if (intro && !cam.inicio)
                 Console.WriteLine("Kickoff at t=" + Time.time.ToString("F2") + ", game speed " + Time.timeScale);
             Anuncio(ref anuncio);
-            if (linea == manager.test.text + "   score " + manager.marca.text) continue;
-            linea = manager.test.text + "   score " + manager.marca.text;
-            Console.WriteLine(linea);
+            string ahora = manager.test.text + "   score " + manager.marca.text;
+            if (ahora != linea) Console.WriteLine(ahora);
+            linea = ahora;
         }
         Console.WriteLine("Full time " + manager.marca.text + "; league points " + string.Join(" ", Global.puntos) +
             "; next match " + Global.partido_liga + "; asks for \"" + Application.requestedLevel + "\"");
@@ -48,12 +48,12 @@ public static class Program
         antes = ahora;
     }
 
-    /// <summary>
-    /// The player's scripted touches: the kick button when the ball is within reach (once a second at most), otherwise the stick
-    /// toward the ball for a quarter of each second.
-    /// </summary>
     static float tiro;
 
+    /// <summary>
+    /// The player's scripted touches: the kick button when the ball is within reach (once a second at
+    /// most), otherwise the stick toward the ball for a quarter of each second.
+    /// </summary>
     static Touch[] Toque(Control control)
     {
         if (control.TengoBalon() && Time.time > tiro + 1)

@@ -32,18 +32,20 @@ public class Jugadores
         Assert.True(jugada == "amigo" ? v.z < -1 : jugada == "portero" ? v.x < -0.5f : v.x > 10);
     }
 
+    /// <summary>Cornered, a touch line and either rival near, the computer player clears the ball high.</summary>
     [Theory]
     [InlineData(19, "JugA1", true)]
     [InlineData(-19, "JugB1", true)]
     [InlineData(0, "JugB1", false)]
     [InlineData(19, null, false)]
-    public void AcorraladoEsBandaConUnRivalCerca(float z, string rival, bool acorralado)
+    public void AcorraladoDespejaEnLaBandaConUnRivalCerca(float z, string rival, bool acorralado)
     {
         Juego.Partido();
-        Motor.Paso();
         Juego.Sitio("JugA2", 0, z);
         if (rival != null) Juego.Sitio(rival, 0, z * 0.9f);
-        Assert.Equal(acorralado, Juego.De<Jugador>("JugA2").Acorralado());
+        Balon().transform.position = new Vector3(3, 0.5f, z);
+        Motor.Paso();
+        Assert.Equal(acorralado, Balon().velocity.y > 1 && Balon().velocity.x > 0);
     }
 
     [Fact]
