@@ -54,16 +54,16 @@ public static class Motor
         Time.time += Time.deltaTime;
         if (Time.deltaTime > 0)
         {
-            Enviar("FixedUpdate", null);
+            Enviar("FixedUpdate");
             Mover();
         }
-        Enviar("Update", null);
+        Enviar("Update");
         foreach (Rutina r in rutinas.ToArray())
             if (Time.time >= r.hasta) Seguir(r);
         Input.keysUp.Clear();
     }
 
-    static void Enviar(string mensaje, GameObject solo, object arg = null)
+    static void Enviar(string mensaje, GameObject solo = null, object arg = null)
     {
         foreach (GameObject g in GameObject.all.ToArray())
             if (g.active && (solo == null || g == solo))
@@ -73,8 +73,9 @@ public static class Motor
 
     static void Llamar(Component c, string mensaje, object arg)
     {
+        if (!(c is MonoBehaviour)) return;
         MethodInfo m = c.GetType().GetMethod(mensaje, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (!(c is MonoBehaviour) || m == null) return;
+        if (m == null) return;
         object hecho = m.Invoke(c, arg == null ? null : new object[] { arg });
         if (hecho is IEnumerator)
         {

@@ -69,8 +69,6 @@ public class Balon : MonoBehaviour
     public virtual void Saque()
     {
         this.transform.position = this.centro;
-        this.balon_suelo = this.centro;
-        this.balon_suelo.y = 0;
         this.rigidbody.velocity = Vector3.zero;
         this.owner = 0;
         ((Jugador)GameObject.Find("JugA1").GetComponent(typeof(Jugador))).Recoloque();
