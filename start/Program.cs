@@ -12,8 +12,9 @@ public static class Program
         string anuncio = "";
         Anuncio(ref anuncio);
         while (Application.requestedLevel == null) Motor.Paso();
-        Console.WriteLine("Level 0: background " + GameObject.Find("Fondo").guiTexture.pixelInset.width + "x" +
-            GameObject.Find("Fondo").guiTexture.pixelInset.height + ", time scale " + Time.timeScale + ", asks for level " + Application.requestedLevel);
+        Rect fondo = GameObject.Find("Fondo").guiTexture.pixelInset;
+        Console.WriteLine("Level 0: background " + fondo.width + "x" + fondo.height + ", time scale " + Time.timeScale +
+            ", asks for level " + Application.requestedLevel);
         Anuncio(ref anuncio);
 
         Partido(5);
