@@ -51,6 +51,8 @@ public class ElBalon
         Assert.Equal(new[] { m1, m2 }, new[] { Balon.m1, Balon.m2 });
         Assert.Equal(m1 + m2 == 1, Pelota().transform.position.x == 0);
         Assert.Equal(m1 + m2 == 1, a2.position.x == -12);
+        Vector3 suelo = Pelota().balon_suelo;
+        Assert.Equal(m1 + m2 == 1, Pelota().owner == 0 && suelo.x == 0 && suelo.y == 0 && suelo.z == 0);
     }
 
     [Fact]

@@ -35,14 +35,11 @@ public class Balon : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the ground point current and counts a goal once the ball is past a goal line between
-    /// the posts: P1 lies on the +x side, P2 on the -x side.
+    /// Counts a goal once the ball is past a goal line between the posts (P1 lies on the +x side,
+    /// P2 on the -x side), then keeps the ground point current.
     /// </summary>
     public virtual void FixedUpdate()
     {
-        this.balon_suelo = this.transform.position;
-        this.balon_suelo.y = 0;
-
         if ((this.transform.position.x > this.p1.position.x) && this.EntrePostes(this.p1))
         {
             Balon.m1++;
@@ -56,6 +53,9 @@ public class Balon : MonoBehaviour
                 this.Saque();
             }
         }
+
+        this.balon_suelo = this.transform.position;
+        this.balon_suelo.y = 0;
     }
 
     public virtual bool EntrePostes(Transform porteria)
