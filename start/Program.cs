@@ -109,7 +109,7 @@ public static class Program
         manager.audios = new AudioClip[] { new AudioClip { name = "gol" }, new AudioClip { name = "pitido" } };
         manager.test = (GUIText)Motor.Crear("Tiempo", Vector3.zero, typeof(GUIText)).GetComponent(typeof(GUIText));
         manager.marca = (GUIText)Motor.Crear("Marcador", Vector3.zero, typeof(GUIText)).GetComponent(typeof(GUIText));
-        Motor.Crear("Musica", Vector3.zero, typeof(Suena));
+        Motor.Crear("Musica", Vector3.zero, typeof(Suena), typeof(AudioSource));
     }
 
     /// <summary>A screen button: its object's x as a share of the screen width, then its inset in pixels.</summary>

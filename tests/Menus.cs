@@ -190,15 +190,15 @@ public class Menus
     }
 
     [Fact]
-    public void LaMusicaSoloEstaActivaSiSeOye()
+    public void LaMusicaSeCallaYVuelveASonar()
     {
         Juego.Nuevo(2);
-        GameObject musica = Motor.Crear("Musica", Vector3.zero, typeof(Suena));
+        GameObject musica = Motor.Crear("Musica", Vector3.zero, typeof(Suena), typeof(AudioSource));
         Global.opciones[1] = 2;
         Motor.Paso();
-        Assert.False(musica.active);
+        Assert.True(musica.GetComponent<AudioSource>().mute);
         Global.opciones[1] = 1;
-        musica.GetComponent<Suena>().Update();
-        Assert.True(musica.active);
+        Motor.Paso();
+        Assert.False(musica.GetComponent<AudioSource>().mute);
     }
 }

@@ -6,9 +6,9 @@ public class Suena : MonoBehaviour
     public virtual void Update()
     {
         if ((Global.opciones[1] == 1))
-            this.gameObject.active = true;
+            this.audio.mute = false;
         else
-            this.gameObject.active = false;
+            this.audio.mute = true;
     }
 
     public virtual void Main()

@@ -43,6 +43,7 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public float volume = 1;
+        public bool mute;
         public List<AudioClip> played = new List<AudioClip>();
 
         public void PlayOneShot(AudioClip clip) { played.Add(clip); }
