@@ -13,10 +13,14 @@ public class Partido
         Global.liga = 1;
         Global.partido_liga = 1;
         Global.opciones[2] = 30;
+        Time.time = 30;
+        PartidoManager.pitido = true;
         Program.Partido(5);
         Motor.Arrancar();
         PartidoManager manager = Juego.De<PartidoManager>("Partido");
         Juego.Correr(1.9f);
+        Assert.False(PartidoManager.pitido);
+        Assert.Equal("Time : 30", manager.test.text);
         Assert.True(Juego.De<Cam>("MainCamera").inicio);
         Juego.Correr(0.2f);
         Assert.False(Juego.De<Cam>("MainCamera").inicio);
@@ -30,7 +34,7 @@ public class Partido
         Assert.Equal(Balon.m2 + " - " + Balon.m1, manager.marca.text);
         int[] antes = (int[])Global.puntos.Clone();
         while (Application.requestedLevel == null) Motor.Paso();
-        Assert.InRange(Time.time, 32.4f, 32.6f);
+        Assert.InRange(Time.time, 62.4f, 62.6f);
         Assert.Equal("Copa", Application.requestedLevel);
         Assert.Equal(2, Global.partido_liga);
         Assert.Equal(2, PlayerPrefs.GetInt("partido"));

@@ -13,8 +13,8 @@ using System.Collections;
              public GUIText marca;
              float speed;
             /// <summary>
-            /// Static so other scripts can read it without a reference; it is set true when kickoff
-            /// starts.
+            /// Static so other scripts can read it without a reference; it is set false when the
+            /// match scene starts and true when kickoff starts.
             /// </summary>
             public static bool pitido;
 
@@ -22,6 +22,7 @@ using System.Collections;
    public virtual IEnumerator Start (){
         exit = (GUITexture)GameObject.Find("zExit").GetComponent(typeof(GUITexture));
         exit.gameObject.active = false;
+        pitido = false;
                 yield return new WaitForSeconds(2);
                 // partido_liga 0 to 5 pairs rivals so matches n and n+3 use the same tuning; other
                 // values leave the rival players at their scene settings.
@@ -73,8 +74,8 @@ using System.Collections;
                     }
                 }
                 // Time.time is scaled by timeScale, so pausing stops the clock and a speed of .65
-                // stretches a 60-second match to about 92 real seconds.
-                tiempo = Time.time - tiempozero;
+                // stretches a 60-second match to about 92 real seconds. The clock runs from kickoff.
+                if (pitido) tiempo = Time.time - tiempozero;
                 // The score shows the player's side first.
                 marca.text = Balon.m2 + " - " + Balon.m1;
                 // Full time is when the rounded elapsed time reaches length plus one, e.g. 61 for
