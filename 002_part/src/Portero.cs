@@ -218,9 +218,9 @@ public class Portero : MonoBehaviour
             }
             else
             {
-                // A 1-in-8 chance of passing to b1 even when covered; failing that, a slightly
-                // weaker high kick.
-                if ((((this.Cubierto(this.a1) == false) && (this.Cubierto(this.b1) == false)) || (UnityEngine.Random.Range(1, 9) == 3)))
+                // Passes to b1 when it is free, and otherwise with a 1-in-8 chance; failing that, a
+                // slightly weaker high kick.
+                if (((this.Cubierto(this.b1) == false) || (UnityEngine.Random.Range(1, 9) == 3)))
                 {
                     ((Balon)this.balon.GetComponent(typeof(Balon))).Pase(this.b1, this.fuerza_pase);
                 }
