@@ -69,9 +69,8 @@ public class Opciones : MonoBehaviour
           GameObject.Find("Partido").guiTexture.pixelInset = r;
             // Moving x to minus 128 keeps the right edge of the 128-wide "Partido" button where a
             // zero-width inset would start.
-            float con2 = -64*2;
           r = GameObject.Find("Partido").guiTexture.pixelInset;
-          r.x = con2;
+          r.x = -con*2;
           GameObject.Find("Partido").guiTexture.pixelInset = r;
          }      
          
@@ -85,115 +84,97 @@ public class Opciones : MonoBehaviour
  public virtual void  Start (){
         // opciones[1] is music on when 1 and off for any other value; the toggle below writes 2
         // for off.
-        if (Global.opciones[1]==1){float col = 0.6f;
+        if (Global.opciones[1]==1){
             Color c = musica.color;
-            c.a = col;
+            c.a = 0.6f;
             musica.color = c;}
-        else {float d = 0.2f;
+        else {
             Color dd = musica.color;
-            dd.a = d;
+            dd.a = 0.2f;
             musica.color = dd;}
         // With marcha at 0 there is no cup progress to erase, so the erase button is shown dimmed.
-        if (Global.marcha == 0){float d = 0.2f;
+        if (Global.marcha == 0){
             Color nn = borrar.color;
-            nn.a = d;
+            nn.a = 0.2f;
             borrar.color = nn;}
-        else {float dd = 0.6f;
+        else {
             Color ddd = borrar.color;
-            ddd.a = dd;
+            ddd.a = 0.6f;
             borrar.color = ddd; }
         // opciones[2] is match length and only 30, 60 and 90 are recognised; any other value
         // leaves all three length buttons at their scene alpha.
         if (Global.opciones[2] == 90)
         {
-            float n = 0.6f;
             Color nab = t3.color;
-            nab.a = n;
+            nab.a = 0.6f;
             t3.color = nab;
-            float bn = 0.2f;
             Color nbn = t2.color;
-            nbn.a = bn;
+            nbn.a = 0.2f;
             t2.color = nbn;
-            float sa = 0.2f;
             Color cf = t1.color;
-            cf.a = sa;
+            cf.a = 0.2f;
             t1.color = cf;
         }
         else if (Global.opciones[2] == 60)
         {
-            float n = 0.2f;
             Color nab = t3.color;
-            nab.a = n;
+            nab.a = 0.2f;
             t3.color = nab;
-            float bn = 0.6f;
             Color nbn = t2.color;
-            nbn.a = bn;
+            nbn.a = 0.6f;
             t2.color = nbn;
-            float sa = 0.2f;
             Color cf = t1.color;
-            cf.a = sa;
+            cf.a = 0.2f;
             t1.color = cf;
         }
         else if (Global.opciones[2] == 30)
         {
-            float n = 0.2f;
             Color nab = t3.color;
-            nab.a = n;
+            nab.a = 0.2f;
             t3.color = nab;
-            float bn = 0.2f;
             Color nbn = t2.color;
-            nbn.a = bn;
+            nbn.a = 0.2f;
             t2.color = nbn;
-            float sa = 0.6f;
             Color cf = t1.color;
-            cf.a = sa;
+            cf.a = 0.6f;
             t1.color = cf;
         }
 
         // opciones[3] picks game speed 0, 1 or 2; other values leave the speed buttons untouched.
         if (Global.opciones[3] == 0)
         {
-            float n = 0.2f;
             Color nab = s3.color;
-            nab.a = n;
+            nab.a = 0.2f;
             s3.color = nab;
-            float bn = 0.2f;
             Color nbn = s2.color;
-            nbn.a = bn;
+            nbn.a = 0.2f;
             s2.color = nbn;
-            float sa = 0.6f;
             Color cf = s1.color;
-            cf.a = sa;
+            cf.a = 0.6f;
             s1.color = cf;
         }
         else if (Global.opciones[3] == 1)
         {
-            float n = 0.2f;
             Color nab = s3.color;
-            nab.a = n;
+            nab.a = 0.2f;
             s3.color = nab;
-            float bn = 0.6f;
             Color nbn = s2.color;
-            nbn.a = bn;
+            nbn.a = 0.6f;
             s2.color = nbn;
-            float sa = 0.2f;
             Color cf = s1.color;
-            cf.a = sa;
+            cf.a = 0.2f;
             s1.color = cf;
         }
         else if (Global.opciones[3] == 2)
         {
-            float n = 0.6f;
             Color nab = s3.color;
-            nab.a = n;
+            nab.a = 0.6f;
             s3.color = nab;
-            float bn = 0.2f;
             Color nbn = s2.color;
-            nbn.a = bn;
+            nbn.a = 0.2f;
             s2.color = nbn;
-            float sa = 0.2f;
             Color cf = s1.color;
-            cf.a = sa;
+            cf.a = 0.2f;
             s1.color = cf;
         }
          }
@@ -216,17 +197,14 @@ public class Opciones : MonoBehaviour
                     // would all react to the same tap.
                     if (t1.HitTest(Input.touches[0].position))
                     {
-                        float co = 0.2f;
                         Color c2 = t3.color;
-                        c2.a = co;
+                        c2.a = 0.2f;
                         t3.color = c2;
-                        float col = 0.2f;
                         Color c = t2.color;
-                        c.a = col;
+                        c.a = 0.2f;
                         t2.color = c;
-                        float coi = 0.6f;
                         Color cd = t1.color;
-                        cd.a = coi;
+                        cd.a = 0.6f;
                         t1.color = cd;
                         // This stored number is also the match length in seconds that the match
                         // controller counts down from.
@@ -234,81 +212,66 @@ public class Opciones : MonoBehaviour
                     }
                 if (t2.HitTest(Input.touches[0].position))
                 {
-                    float co = 0.2f;
                     Color c2 = t3.color;
-                    c2.a = co;
+                    c2.a = 0.2f;
                     t3.color = c2;
-                    float col = 0.6f;
                     Color c = t2.color;
-                    c.a = col;
+                    c.a = 0.6f;
                     t2.color = c;
-                    float coi = 0.2f;
                     Color cd = t1.color;
-                    cd.a = coi;
+                    cd.a = 0.2f;
                     t1.color = cd;
                     Global.opciones[2] = 60;
                 }
                 if (t3.HitTest(Input.touches[0].position))
                 {
-                    float co = 0.6f;
                     Color c2 = t3.color;
-                    c2.a = co;
+                    c2.a = 0.6f;
                     t3.color = c2;
-                    float col = 0.2f;
                     Color c = t2.color;
-                    c.a = col;
+                    c.a = 0.2f;
                     t2.color = c;
-                    float coi = 0.2f;
                     Color cd = t1.color;
-                    cd.a = coi;
+                    cd.a = 0.2f;
                     t1.color = cd;
                     Global.opciones[2] = 90;
                 }
                 if (s1.HitTest(Input.touches[0].position))
                 {
-                    float co = 0.2f;
                     Color c2 = s3.color;
-                    c2.a = co;
+                    c2.a = 0.2f;
                     s3.color = c2;
-                    float col = 0.2f;
                     Color c = s2.color;
-                    c.a = col;
+                    c.a = 0.2f;
                     s2.color = c;
-                    float coi = 0.6f;
                     Color cd = s1.color;
-                    cd.a = coi;
+                    cd.a = 0.6f;
                     s1.color = cd;
                     Global.opciones[3] = 0;
                 }
                 if (s2.HitTest(Input.touches[0].position))
                 {
-                    float co = 0.2f;
                     Color c2 = s3.color;
-                    c2.a = co;
+                    c2.a = 0.2f;
                     s3.color = c2;
-                    float col = 0.6f;
                     Color c = s2.color;
-                    c.a = col;
+                    c.a = 0.6f;
                     s2.color = c;
-                    float coi = 0.2f;
                     Color cd = s1.color;
-                    cd.a = coi;
+                    cd.a = 0.2f;
                     s1.color = cd;
                     Global.opciones[3] = 1;
                 }
                 if (s3.HitTest(Input.touches[0].position))
                 {
-                    float co = 0.6f;
                     Color c2 = s3.color;
-                    c2.a = co;
+                    c2.a = 0.6f;
                     s3.color = c2;
-                    float col = 0.2f;
                     Color c = s2.color;
-                    c.a = col;
+                    c.a = 0.2f;
                     s2.color = c;
-                    float coi = 0.2f;
                     Color cd = s1.color;
-                    cd.a = coi;
+                    cd.a = 0.2f;
                     s1.color = cd;
                     Global.opciones[3] = 2;
                 }
@@ -318,15 +281,13 @@ public class Opciones : MonoBehaviour
                 {
                     if (Global.opciones[1]==1){
                         Global.opciones[1]=2;
-                        float d = 0.2f;
                         Color dd = musica.color;
-                        dd.a = d;
+                        dd.a = 0.2f;
                         musica.color = dd;}
                     else {
                         Global.opciones[1]=1;
-                        float d = 0.6f;
                         Color dd = musica.color;
-                        dd.a = d;
+                        dd.a = 0.6f;
                         musica.color = dd;
                     }
                 }
@@ -338,9 +299,8 @@ public class Opciones : MonoBehaviour
                     Global.partido_liga = -1;
                     for(int i=0 ; i<4;i++){
                         Global.puntos[i] =0;}
-                    float d = 0.2f;
                     Color dd = borrar.color;
-                    dd.a = d;
+                    dd.a = 0.2f;
                     borrar.color = dd;
                 }
                 // The click sound and save run after any ended single touch, even one that hits no
