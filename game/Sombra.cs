@@ -10,43 +10,36 @@ public class Sombra : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        float fx = balon.transform.position.x;
         Vector3 temp = this.transform.position;
-        temp.x = fx;
+        temp.x = balon.transform.position.x;
         this.transform.position = temp;
 
-        float fz = balon.transform.position.z;
         Vector3 temp2 = this.transform.position;
-        temp2.z = fz;
+        temp2.z = balon.transform.position.z;
         this.transform.position = temp2;
 
-        float fy = 0.1f;
         Vector3 temp3 = this.transform.position;
-        temp3.y = fy;
+        temp3.y = 0.1f;
         this.transform.position = temp3;
 
         // Size grows with the ball's height: at y = 11 the scale is 0.3 + 0.5 = 0.8.
         if ((balon.transform.position.y > 0))
         {
-            float f = (0.3f + (balon.transform.position.y / 22f));
             Vector3 temp4 = this.transform.localScale;
-            temp4.z = f;
+            temp4.z = (0.3f + (balon.transform.position.y / 22f));
             this.transform.localScale = temp4;
 
-            float f1 = (0.3f + (balon.transform.position.y / 22f));
             Vector3 temp5 = this.transform.localScale;
-            temp5.x = f1;
+            temp5.x = (0.3f + (balon.transform.position.y / 22f));
             this.transform.localScale = temp5;
         }
         else
         {
-            float f = 0.01f;
             Vector3 temp4 = this.transform.localScale;
-            temp4.z = f;
+            temp4.z = 0.01f;
             this.transform.localScale = temp4;
-            float f1 = 0.01f;
             Vector3 temp5 = this.transform.localScale;
-            temp5.x = f1;
+            temp5.x = 0.01f;
             this.transform.localScale = temp5;
         }
     }
