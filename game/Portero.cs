@@ -154,27 +154,24 @@ public class Portero : MonoBehaviour
         {
             if ((this.transform.position.z <= -20f))
             {
-                float fz = -19.99f;
                 Vector3 temp = this.transform.position;
-                temp.z = fz;
+                temp.z = -19.99f;
                 this.transform.position = temp;
             }
             else
             {
                 if ((this.transform.position.z >= 20f))
                 {
-                    float fz = 19.99f;
                     Vector3 temp = this.transform.position;
-                    temp.z = fz;
+                    temp.z = 19.99f;
                     this.transform.position = temp;
                 }
             }
         }
 
         // Fixed height keeps the keeper on the ground whatever the physics pushes.
-        float fy = 2.35f;
         Vector3 temp2 = this.transform.position;
-        temp2.y = fy;
+        temp2.y = 2.35f;
         this.transform.position = temp2;
 
         // Closeness alone gives possession; no contact is needed.
